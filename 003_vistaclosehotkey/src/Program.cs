@@ -23,13 +23,11 @@ namespace vistaclosehotkey
             {
                 SendMessage(iHandle, WM_SYSCOMMAND, SC_CLOSE, 0);
             }
-            // Only one try block covers all three deletions, so if a key is absent,
-            // DeleteSubKeyTree throws and the keys after it are not deleted.
             try
             {
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\ControlCenter");
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\LEDKB");
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\EnergyStar");
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\ControlCenter", false);
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\LEDKB", false);
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\hotkey\\EnergyStar", false);
             }
             catch
             {
