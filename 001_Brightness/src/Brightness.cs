@@ -24,7 +24,6 @@ namespace Brightness
             }
             catch
             {
-                current = Brightness.GetBrInfo();
             }
 
             return current;
@@ -48,7 +47,6 @@ namespace Brightness
             }
             catch
             {
-                SetBr(BrightLevel);
             }
         }
     }

@@ -16,9 +16,7 @@ namespace hcireset {
                     string deviceId = Convert.ToString(obj["DeviceID"]);
                     string driverProvider = Convert.ToString(obj["DriverProviderName"]).ToLower();
                     if (classGuid == "{e0cbf06c-cd8b-4647-bb8a-263b43f0f974}" && deviceId.Contains("USB") && deviceId.Contains("VID_8087") && driverProvider.Contains("intel")) {
-                        // If the key is missing, GetValue returns null and ToString throws, which
-                        // stops the scan.
-                        string aggressivePowerSaving = Registry.GetValue("HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Services\\btmhsf\\Parameters", "{57EDBF10-60FA-448a-B4FE-DA8B153F7A67}", "").ToString();
+                        string aggressivePowerSaving = Convert.ToString(Registry.GetValue("HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Services\\btmhsf\\Parameters", "{57EDBF10-60FA-448a-B4FE-DA8B153F7A67}", ""));
                         // A stored DWORD 1 reads back as "1", so the value is written only when it
                         // differs.
                         if(aggressivePowerSaving != "1"){

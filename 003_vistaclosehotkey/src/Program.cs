@@ -36,17 +36,15 @@ namespace vistaclosehotkey
             // GetProcessesByName takes the name without the ".exe" extension.
             string processname = "brightness";
             myProcesses = System.Diagnostics.Process.GetProcessesByName(processname);
-            try
+            foreach (System.Diagnostics.Process myProcess in myProcesses)
             {
-                // A single Kill that throws ends the loop, and the remaining matching processes
-                // keep running.
-                foreach (System.Diagnostics.Process myProcess in myProcesses)
+                try
                 {
                     myProcess.Kill();
                 }
-            }
-            catch
-            {
+                catch
+                {
+                }
             }
         }
     }
