@@ -15,11 +15,11 @@ namespace Brightness
 
                 // With several monitors each pass overwrites current, so the last instance's level
                 // is returned; if the query yields no instances, the result stays 0.
-                foreach (ManagementObject share in mos.Get())
+                foreach (ManagementObject monitor in mos.Get())
                 {
                     // Formatting to a string before converting accepts whatever numeric type the
                     // property holds.
-                    current = Convert.ToInt32(string.Format("{0}", share["CurrentBrightness"]));
+                    current = Convert.ToInt32(string.Format("{0}", monitor["CurrentBrightness"]));
                 }
             }
             catch
