@@ -18,7 +18,7 @@ namespace vistaclosehotkey
         static void Main()
         {
             // Only the first window of this class is closed, and 0 means none was found.
-            int iHandle = vistaclosehotkey.Program.FindWindow("CabinetWClass", null);
+            int iHandle = FindWindow("CabinetWClass", null);
             if (iHandle != 0)
             {
                 SendMessage(iHandle, WM_SYSCOMMAND, SC_CLOSE, 0);
