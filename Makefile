@@ -7,16 +7,16 @@ all: bin/BrightnessExample.exe bin/hcireset.exe bin/vistaclosehotkey.exe bin/lib
 bin/System.Management.dll: stubs/System.Management/System.Management.cs
 	mcs -target:library -out:$@ $<
 
-bin/Brightness.dll: 001_Brightness/src/Brightness.cs bin/System.Management.dll
+bin/Brightness.dll: Brightness/src/Brightness.cs bin/System.Management.dll
 	$(WMI) -target:library $<
 
-bin/BrightnessExample.exe: 001_Brightness/example/Example.cs bin/Brightness.dll
+bin/BrightnessExample.exe: Brightness/example/Example.cs bin/Brightness.dll
 	mcs -r:bin/Brightness.dll -out:$@ $<
 
-bin/hcireset.exe: 002_hcireset/src/Program.cs bin/System.Management.dll
+bin/hcireset.exe: hcireset/src/Program.cs bin/System.Management.dll
 	$(WMI) $<
 
-bin/vistaclosehotkey.exe: 003_vistaclosehotkey/src/Program.cs
+bin/vistaclosehotkey.exe: vistaclosehotkey/src/Program.cs
 	mcs -r:System.Windows.Forms -out:$@ $<
 
 bin/libUser32.so: stubs/user32/user32.c
